@@ -1,4 +1,3 @@
-using BasicUtils.Elements;
 using MSWData.LogStateReports;
 using SupervisorDashboards.Cekeri.PrikaziPodataka;
 using System;

@@ -285,28 +285,28 @@ namespace SupervisorDashboards.Prijem
                                        i.paVersion
                                    };
                     var prpaOA = (
-                        from i in paCounts
+                        from i in paCounts.AsEnumerable()
                         group i by 1
                         into g
                         select new bi<int, ulong?>
                         {
-                            // The rowversion is cast to ulong? so Max over an empty group gives
-                            // null instead of throwing.
+                            // A query can't cast a rowversion to ulong, so the versions are read
+                            // into memory and converted with SQLRowVersion.
                             item1 = g.Count(),
-                            item2 = g.Max(i => (ulong?)i.paVersion)
+                            item2 = g.Max(i => (ulong?)new SQLRowVersion(i.paVersion))
                         }).ToList();
                     var paVersion = prpaOA.FirstOrDefault();
 
                     var psCounts = from i in dc.PrijemiSkidanja
                                    where i.priDobID == priDobID
                                    select i.psVersion;
-                    var pdaOA = (from i in psCounts
+                    var pdaOA = (from i in psCounts.AsEnumerable()
                                  group i by 1
                                  into g
                                  select new bi<long, ulong?>
                                  {
                                      item1 = g.Count(),
-                                     item2 = g.Max(i => (ulong?)i)
+                                     item2 = g.Max(i => (ulong?)new SQLRowVersion(i))
                                  }).ToList();
                     var psVersion = pdaOA.FirstOrDefault();
                     var response = new PaleteRedoviVersion
@@ -329,7 +329,7 @@ namespace SupervisorDashboards.Prijem
                 StopChangeMonitoring();
                 // priDobID must be set by this point, either through the constructor or
                 // LoadPalete(int). Otherwise Value throws and the catch shows the message.
-                var importControl = new PaleteImport(priDobID.Value);
+                var importControl = new DirektnoOdvajanjeImport(priDobID.Value);
                 ((ISignalClosing)importControl).ClosingSignal += Palete_ClosingSignal;
                 importControl.Vreme = Vreme;
                 importControl.BrojIsporukeDob = BrojIsporukeDob;
@@ -423,7 +423,7 @@ namespace SupervisorDashboards.Prijem
                     {
                         maxPsVker = (from i in dc.PrijemiSkidanja
                                      where i.priDobID == priDobID
-                                     select i.psVersion).DefaultIfEmpty(0UL).Max(),
+                                     select i.psVersion).AsEnumerable().Select(i => (ulong)new SQLRowVersion(i)).DefaultIfEmpty(0UL).Max(),
                         cntPs = (from i in dc.PrijemiSkidanja
                                  where i.priDobID == priDobID
                                  select i.psVersion).Count()

@@ -1,4 +1,3 @@
-using MSWData.KorpeManager;
 using MSWData.LogStateReports;
 using System;
 using System.Collections.Generic;
@@ -6,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
-using NCalc;
+using Expression = NCalc.Expression;
 
 namespace SupervisorDashboards.konverteri
 {

@@ -1,6 +1,4 @@
-using BasicUtils.Elements;
 using MSWData.LogStateReports;
-using MSWReports.MSWDashboards;
 using System;
 using System.Windows;
 using System.Windows.Controls;
