@@ -1,3 +1,4 @@
+using SupervisorDashboards.konverteri;
 using MSWData.LogStateReports;
 using SupervisorDashboards.Cekeri.PrikaziPodataka;
 using System;
@@ -36,6 +37,7 @@ namespace SupervisorDashboards.Cekeri
                 // Sorting and refresh go through the default view so that the same view instance
                 // can be refreshed in place.
                 _view = (ListCollectionView)(CollectionViewSource.GetDefaultView(_cekerState.ListaRadnika));
+                _view.CustomSort = new RadnikSorter();
 
                 _cekerState.MetodSumiranja = RadniciStanjeManager.MODUS_SUMIRANJA.PO_MODULU;
                 _cekerState.startRefresh();
