@@ -486,7 +486,6 @@ namespace SupervisorDashboards.Prijem
                             });
                         }
                         context.SaveChanges();
-                        this.Dispatcher.Invoke(OnClosingSignal);
                     }
                 }
 

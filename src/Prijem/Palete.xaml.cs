@@ -202,7 +202,12 @@ namespace SupervisorDashboards.Prijem
                             : new SQLRowVersion(i.psVersion),
                         plSastojak = j.paSastojak
                     }).OrderByDescending(i => i.plArtID).ToList();
-                    paleteRedovi.AddRange(xr);
+                    // A reload replaces the rows, under the lock registered for the collection.
+                    lock (prSyncObject)
+                    {
+                        paleteRedovi.Clear();
+                        paleteRedovi.AddRange(xr);
+                    }
                     // ToDictionary throws if two rows share an article id. The exception is caught
                     // below and shown to the user as an error message.
                     var xy = paleteRedovi.ToDictionary(i => i.plArtID, i => i);
@@ -312,9 +317,9 @@ namespace SupervisorDashboards.Prijem
                     var response = new PaleteRedoviVersion
                     {
                         PA_Count = paVersion?.item1 ?? 0,
-                        PA_MaxV = psVersion?.item2,
+                        PA_MaxV = paVersion?.item2,
                         PT_Count = psVersion?.item1 ?? 0,
-                        PT_MaxV = paVersion?.item2
+                        PT_MaxV = psVersion?.item2
                     };
                     return response;
                 }
@@ -467,6 +472,8 @@ namespace SupervisorDashboards.Prijem
         private async Task ReLoadPalete()
         {
             Trace.TraceInformation("PaleteReload");
+            // LoadPalete reads a dependency property, so it starts on the dispatcher.
+            await await Dispatcher.InvokeAsync(() => LoadPalete());
         }
         private void StopChangeMonitoring()
         {
@@ -496,6 +503,7 @@ namespace SupervisorDashboards.Prijem
             PopUcitaj.Items.Clear();
             PopUcitaj.Visibility = Visibility.Hidden;
             await LoadPalete();
+            StartChangeMonitoring();
         }
 
         /// <summary>
@@ -504,6 +512,7 @@ namespace SupervisorDashboards.Prijem
         private async void Palete_OnLoaded(object sender, RoutedEventArgs e)
         {
             await LoadPalete();
+            StartChangeMonitoring();
         }
 
         private void UcitajButton_OnClick(object sender, RoutedEventArgs e)
