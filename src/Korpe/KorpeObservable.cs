@@ -48,14 +48,14 @@ namespace SupervisorDashboards.Korpe
         }
 
         /// <summary>
-        /// The duplicate check runs against the whole index, including the item being replaced, so
-        /// re-setting a slot with an equal-key item throws.
+        /// Only a key held by another slot is a duplicate, so a slot can take a new item with its
+        /// own key.
         /// </summary>
         protected override void SetItem(int index, T item)
         {
             string keyItem = getKey((IKorpeArtikliKey)item);
             string keybase = getKey((IKorpeArtikliKey)base[index]);
-            if (dic.ContainsKey(keyItem))
+            if (keyItem != keybase && dic.ContainsKey(keyItem))
             {
                 throw new System.ArgumentException("The item " + keyItem + " is already in the dictionary.");
             }

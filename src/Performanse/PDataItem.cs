@@ -10,7 +10,7 @@ namespace SupervisorDashboards.Performanse
     /// ISTN, ISMo, POMo) holds figures that the caller supplies. Only PoenaPoSatu is derived here;
     /// no other value is calculated from another inside this class.
     /// </summary>
-    public class PDataItem
+    public class PDataItem : INotifyPropertyChanged
     {
         #region Properties
 
