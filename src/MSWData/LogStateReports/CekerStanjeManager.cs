@@ -19,8 +19,7 @@ namespace MSWData.LogStateReports
                         NazivModula = i.caModul,
                         DokTitle = i.caDokument,
                         Preostalo = i.caPreostalo
-                    })
-                    .ToList());
+                    }));
             }
         }
     }
