@@ -237,8 +237,8 @@ namespace SupervisorDashboards.Prijem
 
                     // Row 1 holds the customer number in column 2, and it applies to every row.
                     // Row 2 is never read.
-                    brojKupca = (string)ws.Cells[1, 2].Value;
-                    msg = (string)ws.Cells[1, 3].Value;
+                    brojKupca = ws.Cells[1, 2].GetValue<string>();
+                    msg = ws.Cells[1, 3].GetValue<string>();
 
                     this.Dispatcher.Invoke(() =>
                     {
@@ -276,7 +276,7 @@ namespace SupervisorDashboards.Prijem
                             // 3 of 10 shows 30%.
                             ProgressPercent = (int)Math.Round(((double)rowPos / (double)rowCnt) * 100.0);
                         });
-                        artikal = (string)ws.Cells[rowPos, 1].Value;
+                        artikal = ws.Cells[rowPos, 1].GetValue<string>();
                         zaOdvVreme = ws.Cells[rowPos, 2].GetValue<DateTime?>();
                         // GetValue<decimal> converts the cell value; text that cannot be converted
                         // throws and stops the import.

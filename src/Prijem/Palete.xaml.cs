@@ -122,7 +122,7 @@ namespace SupervisorDashboards.Prijem
                              where i.priDobID == priDobID
                              select i;
 
-                    var r2 = from pl in r1
+                    var r2 = (from pl in r1
                              join pa in dc.PrijemiPaletaArtikli on pl.priPalID equals pa.priPalID
                              join art in dc.ArtikliDobavljaca on pa.pdaArtDobID equals art.artDobID
                              join odv in dc.OdvagaStavke on pl.priPalID equals odv.odvPalID
@@ -154,7 +154,7 @@ namespace SupervisorDashboards.Prijem
                                  pl.plVersion,
                                  pa.paVersion,
                                  ps.psVersion
-                             };
+                             }).ToList();
 
                     // The row version columns may be null. Further down they map to
                     // SQLRowVersion(0), so a missing version compares as zero.
@@ -169,9 +169,9 @@ namespace SupervisorDashboards.Prijem
                     })
                         .OrderBy(i => i.plArtID).ToList();
                     var plList = r2.OrderBy(i => i.artDobID).ToList();
-                    // Zip pairs the two lists by position. Both are ordered by article id, so the
-                    // ids come from r4 and the descriptive columns from r2. The longer list is cut
-                    // to the length of the shorter one.
+                    // Zip pairs the two lists by position. Both come from the one read of r2 and
+                    // are sorted stably by article id, so each pair is the same row: the ids come
+                    // from r4 and the descriptive columns from plList.
                     var xr = r4.Zip(plList, (i, j) => new PaleteRedModel
                     {
                         plTMC = j.TMC,
@@ -208,9 +208,9 @@ namespace SupervisorDashboards.Prijem
                         paleteRedovi.Clear();
                         paleteRedovi.AddRange(xr);
                     }
-                    // ToDictionary throws if two rows share an article id. The exception is caught
-                    // below and shown to the user as an error message.
-                    var xy = paleteRedovi.ToDictionary(i => i.plArtID, i => i);
+                    // An article can have several rows, for example one on each of two pallets,
+                    // so the rows are looked up by article id as a group.
+                    var xy = paleteRedovi.ToLookup(i => i.plArtID);
                     // Weighings with status 7 are left out of the net sum. The rest are grouped by
                     // article, and a missing net quantity counts as zero. For example, 12.5, null
                     // and 7.5 give 20.
@@ -241,9 +241,9 @@ namespace SupervisorDashboards.Prijem
                         {
                             foreach (var item in xd)
                             {
-                                // Articles that were weighed but have no row in the list are
-                                // skipped without error.
-                                if (xy.TryGetValue(item.u1, out var prm))
+                                // Every row of the article shows its net sum. Articles that were
+                                // weighed but have no row in the list are skipped without error.
+                                foreach (var prm in xy[item.u1])
                                 {
                                     prm.plOdvKol = item.u2;
                                 }
@@ -351,16 +351,17 @@ namespace SupervisorDashboards.Prijem
         {
             try
             {
-                // A new token source is created on every start. The loop below watches this one
-                // through the captured field.
+                // A new token source is created on every start. The loop below watches its own
+                // token, so a stopped loop ends even after a new start replaces the field.
                 cts = new CancellationTokenSource();
+                var token = cts.Token;
                 // Only one monitor loop may run at a time. A second start is refused and only
                 // logged.
                 if (chMonitor == null)
                 {
                     chMonitor = Task.Run(async () =>
                     {
-                        while (!cts.IsCancellationRequested)
+                        while (!token.IsCancellationRequested)
                         {
                             try
                             {
@@ -368,15 +369,14 @@ namespace SupervisorDashboards.Prijem
                                 PaleteRedoviVersion opr = null;
                                 await Dispatcher.InvokeAsync(() => opr = PaleteRedovi?.PaleteRedoviVersion);
                                 // When the database snapshot differs from the one held by the
-                                // list, the new snapshot is stored first. Otherwise the loop waits
-                                // 500 ms before polling again.
+                                // list, the list is refreshed and then the new snapshot is stored.
+                                // Otherwise the loop waits 500 ms before polling again.
                                 if (opr != null && !opr.Equals(npr))
                                 {
-                                    await Dispatcher.InvokeAsync(() => PaleteRedovi.PaleteRedoviVersion = npr);
                                     // If only the removal figures changed, just the removed
                                     // quantities are refreshed. Any other change leads to a full
                                     // reload.
-                                    if (opr.PT_Count == npr.PT_Count && opr.PA_Count == npr.PA_Count && opr.PT_MaxV == npr.PT_MaxV && opr.PA_MaxV == npr.PA_MaxV)
+                                    if ((opr.PT_Count != npr.PT_Count || opr.PT_MaxV != npr.PT_MaxV) && opr.PA_Count == npr.PA_Count && opr.PA_MaxV == npr.PA_MaxV)
                                     {
                                         await SyncPaleteSkidanja();
                                     }
@@ -384,6 +384,7 @@ namespace SupervisorDashboards.Prijem
                                     {
                                         await ReLoadPalete();
                                     }
+                                    await Dispatcher.InvokeAsync(() => PaleteRedovi.PaleteRedoviVersion = npr);
                                 }
                                 else
                                 {
@@ -397,11 +398,13 @@ namespace SupervisorDashboards.Prijem
                             }
                             catch (Exception ex)
                             {
-                                throw ex;
+                                // A failed poll is logged, and the loop polls again after 500 ms.
+                                Trace.TraceError($"Problem prilikom detekcije promena. {ExceptionProcessing.ExtractMessage(ex)}");
+                                await Task.Delay(500);
                             }
                         }
 
-                    }, cts.Token);
+                    }, token);
                 }
                 else
                 {
@@ -433,7 +436,7 @@ namespace SupervisorDashboards.Prijem
                                  where i.priDobID == priDobID
                                  select i.psVersion).Count()
                     };
-                    if (xx.cntPs != paleteRedovi.PaleteRedoviVersion.PA_Count || xx.maxPsVker != paleteRedovi.PaleteRedoviVersion.PA_MaxV)
+                    if (xx.cntPs != paleteRedovi.PaleteRedoviVersion.PT_Count || xx.maxPsVker != paleteRedovi.PaleteRedoviVersion.PT_MaxV)
                     {
                         var sumaSk = (from j in dc.PrijemiPaleta
                                       where j.priDobID == priDobID
