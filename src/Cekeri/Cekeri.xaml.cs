@@ -116,16 +116,18 @@ namespace SupervisorDashboards.Cekeri
                 if (b.DataContext != null)
                 {
                     RadnikData radnik = (RadnikData)b.DataContext;
-                    // Rows without a UID open no detail window; any failure while opening is
-                    // swallowed.
+                    // Rows without a UID open no detail window; a failure while opening is
+                    // shown in a message.
                     if (radnik.UID != null)
                     {
                         ShowUserDetail((short)radnik.UID);
                     }
                 }
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
     }
 }
