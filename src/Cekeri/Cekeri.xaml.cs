@@ -43,9 +43,9 @@ namespace SupervisorDashboards.Cekeri
                 _cekerState.startRefresh();
 
                 // Subscribes after startRefresh, so data arriving in between raises no refresh.
-                _cekerState.noviPodaci += _pikerState_noviPodaci;
+                _cekerState.noviPodaci += _cekerState_noviPodaci;
 
-                lv_listaPikera.ItemsSource = _view;
+                lv_listaCekera.ItemsSource = _view;
             }
             catch(Exception ex)
             {
@@ -59,7 +59,7 @@ namespace SupervisorDashboards.Cekeri
         /// New-data notifications can arrive off the UI thread; the view refresh is marshalled
         /// through the Dispatcher.
         /// </summary>
-        private void _pikerState_noviPodaci(object sender, EventArgs e)
+        private void _cekerState_noviPodaci(object sender, EventArgs e)
         {
             try
             {
@@ -85,7 +85,7 @@ namespace SupervisorDashboards.Cekeri
             
             if (_cekerState != null)
             {
-                _cekerState.noviPodaci -= _pikerState_noviPodaci;
+                _cekerState.noviPodaci -= _cekerState_noviPodaci;
                 _cekerState.stopRefresh();
 
                 _cekerState.Dispose();

@@ -19,8 +19,8 @@ namespace SupervisorDashboards.Cekeri.PrikaziPodataka
         }
         public void LoadCekere(short uID)
         {
-            CekerActivityPage pkap = new CekerActivityPage(uID, DateTime.Now.AddMonths(-1), DateTime.Now);
-            Navigate(pkap);
+            CekerActivityPage cap = new CekerActivityPage(uID, DateTime.Now.AddMonths(-1), DateTime.Now);
+            Navigate(cap);
         }
 
         private void registerPage()
