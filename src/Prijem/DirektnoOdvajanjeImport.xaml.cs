@@ -175,7 +175,6 @@ namespace SupervisorDashboards.Prijem
         {
             int rowPos = 0;
             int rowCnt = 0;
-            bool isOK = true;
             string brojKupca = null;
             string msg = null;
             string artikal = null;
@@ -185,8 +184,6 @@ namespace SupervisorDashboards.Prijem
             try
             {
                 this.redovi.Clear();
-
-                string finalMsg = "Nije moguće započeti uvoz.";
 
                 if (FilePath == null) throw new Exception("Potrebno je da odaberete fajl.");
 
@@ -274,7 +271,7 @@ namespace SupervisorDashboards.Prijem
                             // Invoke is synchronous, so rowPos cannot change before the lambda
                             // reads it. The percentage uses the sheet row number, for example row
                             // 3 of 10 shows 30%.
-                            ProgressPercent = (int)Math.Round(((double)rowPos / (double)rowCnt) * 100.0);
+                            ProgressPercent = (int)Math.Round(((double)rowPos / rowCnt) * 100.0);
                         });
                         artikal = ws.Cells[rowPos, 1].GetValue<string>();
                         zaOdvVreme = ws.Cells[rowPos, 2].GetValue<DateTime?>();
@@ -377,7 +374,7 @@ namespace SupervisorDashboards.Prijem
                             {
                                 this.Dispatcher.Invoke(() =>
                                 {
-                                    ProgressPercent = (int)(((double)rowPos / (double)rowCnt) * 100);
+                                    ProgressPercent = (int)(((double)rowPos / rowCnt) * 100);
                                 });
                             }
                         }
@@ -464,13 +461,11 @@ namespace SupervisorDashboards.Prijem
         /// Entity Framework runs in one transaction. Either all allocations are stored or none are.
         /// An empty list writes nothing.
         /// </summary>
-        private void SacuvajUBazu(List<DirektnoOdvajanjeModel> paleteRedModels)
+        private void SacuvajUBazu(List<DirektnoOdvajanjeModel> odvajanja)
         {
             try
             {
-                int pos = 0;
-                int cake = 0;
-                if (paleteRedModels.Any())
+                if (odvajanja.Any())
                 {
                     using (MSWEntities context = ModelFactory.getMSWModel())
                     {

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using BasicUtils;
-using BasicUtils.Interfaces;
 using MSWData;
 
 namespace SupervisorDashboards.Prijem
@@ -268,7 +267,7 @@ namespace SupervisorDashboards.Prijem
                     ex = ex.InnerException;
                 }
                 var msg = ExceptionProcessing.ExtractMessage(e);
-                this.Dispatcher.Invoke(() => MessageBox.Show($"{msg}", "Greška", MessageBoxButton.OK, MessageBoxImage.Error));
+                this.Dispatcher.Invoke(() => MessageBox.Show(msg, "Greška", MessageBoxButton.OK, MessageBoxImage.Error));
             }
         }
         /// <summary>
@@ -305,15 +304,15 @@ namespace SupervisorDashboards.Prijem
                     var psCounts = from i in dc.PrijemiSkidanja
                                    where i.priDobID == priDobID
                                    select i.psVersion;
-                    var pdaOA = (from i in psCounts.AsEnumerable()
-                                 group i by 1
-                                 into g
-                                 select new bi<long, ulong?>
-                                 {
-                                     item1 = g.Count(),
-                                     item2 = g.Max(i => (ulong?)new SQLRowVersion(i))
-                                 }).ToList();
-                    var psVersion = pdaOA.FirstOrDefault();
+                    var psOA = (from i in psCounts.AsEnumerable()
+                                group i by 1
+                                into g
+                                select new bi<long, ulong?>
+                                {
+                                    item1 = g.Count(),
+                                    item2 = g.Max(i => (ulong?)new SQLRowVersion(i))
+                                }).ToList();
+                    var psVersion = psOA.FirstOrDefault();
                     var response = new PaleteRedoviVersion
                     {
                         PA_Count = paVersion?.item1 ?? 0,
@@ -335,7 +334,7 @@ namespace SupervisorDashboards.Prijem
                 // priDobID must be set by this point, either through the constructor or
                 // LoadPalete(int). Otherwise Value throws and the catch shows the message.
                 var importControl = new DirektnoOdvajanjeImport(priDobID.Value);
-                ((ISignalClosing)importControl).ClosingSignal += Palete_ClosingSignal;
+                importControl.ClosingSignal += Palete_ClosingSignal;
                 importControl.Vreme = Vreme;
                 importControl.BrojIsporukeDob = BrojIsporukeDob;
                 PopUcitaj.Items.Add(importControl);
@@ -429,14 +428,14 @@ namespace SupervisorDashboards.Prijem
                 {
                     var xx = new
                     {
-                        maxPsVker = (from i in dc.PrijemiSkidanja
-                                     where i.priDobID == priDobID
-                                     select i.psVersion).AsEnumerable().Select(i => (ulong)new SQLRowVersion(i)).DefaultIfEmpty(0UL).Max(),
+                        maxPsVer = (from i in dc.PrijemiSkidanja
+                                    where i.priDobID == priDobID
+                                    select i.psVersion).AsEnumerable().Select(i => (ulong)new SQLRowVersion(i)).DefaultIfEmpty(0UL).Max(),
                         cntPs = (from i in dc.PrijemiSkidanja
                                  where i.priDobID == priDobID
                                  select i.psVersion).Count()
                     };
-                    if (xx.cntPs != paleteRedovi.PaleteRedoviVersion.PT_Count || xx.maxPsVker != paleteRedovi.PaleteRedoviVersion.PT_MaxV)
+                    if (xx.cntPs != paleteRedovi.PaleteRedoviVersion.PT_Count || xx.maxPsVer != paleteRedovi.PaleteRedoviVersion.PT_MaxV)
                     {
                         var sumaSk = (from j in dc.PrijemiPaleta
                                       where j.priDobID == priDobID
