@@ -44,7 +44,6 @@ namespace SupervisorDashboards.Popups
         /// </summary>
         internal static DaNeRezultat ShowDialog(String poruka, String naslov = null)
         {
-            DaNeRezultat rez = DaNeRezultat.Undefined;
             DaNeDijalog dlg = new DaNeDijalog();
             dlg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             dlg.MessageText = poruka;
@@ -52,9 +51,7 @@ namespace SupervisorDashboards.Popups
             
             // This calls the instance Window.ShowDialog, not this static overload.
             dlg.ShowDialog();
-            rez = dlg.Result;
-            
-            return rez;
+            return dlg.Result;
         }
     }
 }

@@ -47,7 +47,6 @@ namespace SupervisorDashboards.Popups
         /// </summary>
         internal static DeactivateDeleteResult ShowDialog(String poruka, String naslov = null, Boolean showDeact = false)
         {
-            DeactivateDeleteResult rez = DeactivateDeleteResult.Undefined;
             DeactivateDelete dlg = new DeactivateDelete();
 
             // Hidden, not Collapsed, so the button keeps its slot and the other two stay put. A
@@ -59,9 +58,7 @@ namespace SupervisorDashboards.Popups
             dlg.MessageText = poruka;
             dlg.Title = naslov;
             dlg.ShowDialog();
-            rez = dlg.Result;
-            
-            return rez;
+            return dlg.Result;
         }
     }
 }
