@@ -469,7 +469,7 @@ namespace SupervisorDashboards.Prijem
                 {
                     using (MSWEntities context = ModelFactory.getMSWModel())
                     {
-                        foreach (var m in redovi)
+                        foreach (var m in odvajanja)
                         {
                             context.DirektnoOdvajanje.Add(new DirektnoOdvajanje()
                             {
